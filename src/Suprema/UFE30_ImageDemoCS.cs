@@ -311,7 +311,9 @@ namespace Suprema
             }  
          
             // The image is drawn straight onto the picture box and not retained. The form's Paint
-            // handler redraws it by reloading the file.
+            // handler redraws it by reloading the file. Update() lets the box paint its own
+            // background first, so that it does not paint over the image afterwards.
+            pictureBox1.Update();
             Graphics g = pictureBox1.CreateGraphics();
             Rectangle Rect = new Rectangle(0, 0, pictureBox1.Width, pictureBox1.Height);
             try
@@ -378,6 +380,7 @@ namespace Suprema
             }
             
 
+            pictureBox2.Update();
             Graphics g = pictureBox2.CreateGraphics();
             Rectangle Rect = new Rectangle(0, 0, pictureBox2.Width, pictureBox2.Height);
             try
@@ -498,6 +501,7 @@ namespace Suprema
 
                 // The image goes onto a new Graphics for the picture box rather than the paint
                 // event's Graphics. The finally block releases it even if drawing throws.
+                pictureBox1.Update();
                 Graphics g = pictureBox1.CreateGraphics();
                 Rectangle Rect = new Rectangle(0, 0, pictureBox1.Width, pictureBox1.Height);
                 try
@@ -532,6 +536,7 @@ namespace Suprema
                     return;
                 }
 
+                pictureBox2.Update();
                 Graphics g = pictureBox2.CreateGraphics();
                 Rectangle Rect = new Rectangle(0, 0, pictureBox2.Width, pictureBox2.Height);
                 try
