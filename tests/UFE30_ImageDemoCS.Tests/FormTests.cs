@@ -51,7 +51,7 @@ namespace UFE30_ImageDemoCS.Tests
         }
 
         // Writes a grey BMP whose pixel (x, y) is shade(x, y) and returns its path.
-        private string Image(string name, Func<int, int, double> shade)
+        private string WriteImage(string name, Func<int, int, double> shade)
         {
             string path = Path.Combine(folder, name);
             using (Bitmap bitmap = new Bitmap(SIDE, SIDE))
@@ -70,18 +70,18 @@ namespace UFE30_ImageDemoCS.Tests
         private string Whorl(string name = "whorl.bmp", int noise = 0)
         {
             Random random = new Random(1);
-            return Image(name, (x, y) => 128 + 100 * Math.Sin(Math.Sqrt((x - 128) * (x - 128) + (y - 128) * (y - 128)) * 2 * Math.PI / 9)
+            return WriteImage(name, (x, y) => 128 + 100 * Math.Sin(Math.Sqrt((x - 128) * (x - 128) + (y - 128) * (y - 128)) * 2 * Math.PI / 9)
                 + random.Next(-noise, noise + 1));
         }
 
         private string Stripes()
         {
-            return Image("stripes.bmp", (x, y) => 128 + 100 * Math.Sin((x + 2 * y) * 2 * Math.PI / 20));
+            return WriteImage("stripes.bmp", (x, y) => 128 + 100 * Math.Sin((x + 2 * y) * 2 * Math.PI / 20));
         }
 
         private string Blank()
         {
-            return Image("blank.bmp", (x, y) => 200);
+            return WriteImage("blank.bmp", (x, y) => 200);
         }
 
         [Fact]
