@@ -86,15 +86,15 @@ namespace Suprema
                 return false;
             }
 
-            // The extension test is case-sensitive and needs at least one character before the
-            // dot. A name matching neither extension leaves ufeRetval at ERROR, so the method
+            // The extension test ignores case and needs at least one character before the dot.
+            // A name matching neither extension leaves ufeRetval at ERROR, so the method
             // reports a load error and returns false.
-            if (szFilename.LastIndexOf(".bmp") > 0)
+            if (szFilename.LastIndexOf(".bmp", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 ufeRetval = UFExtractor.LoadImageFromBMPFile(szFilename, out pImageBuffer1, out nImageWidth1, out nImageHeight1);
 
             }
-            else if (szFilename.LastIndexOf(".wsq") > 0)
+            else if (szFilename.LastIndexOf(".wsq", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 ufeRetval = UFExtractor.LoadImageFromWSQFile(szFilename, out pImageBuffer1, out nImageWidth1, out nImageHeight1);
             }
@@ -277,7 +277,7 @@ namespace Suprema
             // and the Extract, Match and Paint handlers use it.
             m_szFilename1 = FileDlg.FileName;
 
-            int nExtPos = m_szFilename1.LastIndexOf(".bmp");
+            int nExtPos = m_szFilename1.LastIndexOf(".bmp", StringComparison.OrdinalIgnoreCase);
             if (nExtPos > 0)
             {
                 ufeRetval = UFExtractor.LoadImageFromBMPFile(FileDlg.FileName, out pImageBuffer1, out nImageWidth, out nImageHeight);
@@ -293,7 +293,7 @@ namespace Suprema
                 }
             }
 
-            nExtPos = m_szFilename1.LastIndexOf(".wsq");
+            nExtPos = m_szFilename1.LastIndexOf(".wsq", StringComparison.OrdinalIgnoreCase);
             if (nExtPos > 0)
             {
 
@@ -348,7 +348,7 @@ namespace Suprema
             // the other handlers.
             m_szFilename2 = FileDlg.FileName;
             
-            if (m_szFilename2.LastIndexOf(".bmp") > 0)
+            if (m_szFilename2.LastIndexOf(".bmp", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 ufeRetval = UFExtractor.LoadImageFromBMPFile(m_szFilename2, out pImageBuffer2, out nImageWidth, out nImageHeight);
                 if (UFE_STATUS.ERR_SUCCESS == ufeRetval)
@@ -363,7 +363,7 @@ namespace Suprema
                     return;
                 }
             }
-            if (m_szFilename2.LastIndexOf(".wsq") > 0)
+            if (m_szFilename2.LastIndexOf(".wsq", StringComparison.OrdinalIgnoreCase) > 0)
             {
                 ufeRetval = UFExtractor.LoadImageFromWSQFile(m_szFilename2, out pImageBuffer2, out nImageWidth, out nImageHeight);
                 if (UFE_STATUS.ERR_SUCCESS == ufeRetval)
@@ -483,11 +483,11 @@ namespace Suprema
                 int nImageWidth = 0;
                 int nImageHeight = 0;
 
-                if (m_szFilename1.LastIndexOf(".bmp") > 0)
+                if (m_szFilename1.LastIndexOf(".bmp", StringComparison.OrdinalIgnoreCase) > 0)
                 {
                     ufeRetval = UFExtractor.LoadImageFromBMPFile(m_szFilename1, out pImageBuffer1, out nImageWidth, out nImageHeight);
                 }
-                else if (m_szFilename1.LastIndexOf(".wsq") > 0)
+                else if (m_szFilename1.LastIndexOf(".wsq", StringComparison.OrdinalIgnoreCase) > 0)
                 {
                     ufeRetval = UFExtractor.LoadImageFromWSQFile(m_szFilename1, out pImageBuffer1, out nImageWidth, out nImageHeight);
                 }
@@ -520,11 +520,11 @@ namespace Suprema
                 int nImageWidth = 0;
                 int nImageHeight = 0;
 
-                if (m_szFilename2.LastIndexOf(".bmp") > 0)
+                if (m_szFilename2.LastIndexOf(".bmp", StringComparison.OrdinalIgnoreCase) > 0)
                 {
                     ufeRetval2 = UFExtractor.LoadImageFromBMPFile(m_szFilename2, out pImageBuffer, out nImageWidth, out nImageHeight);
                 }
-                else if (m_szFilename2.LastIndexOf(".wsq") > 0)
+                else if (m_szFilename2.LastIndexOf(".wsq", StringComparison.OrdinalIgnoreCase) > 0)
                 {
                     ufeRetval2 = UFExtractor.LoadImageFromWSQFile(m_szFilename2, out pImageBuffer, out nImageWidth, out nImageHeight);
                 }

@@ -92,11 +92,11 @@ namespace UFE30_ImageDemoCS.Tests
         }
 
         [Theory]
-        [InlineData("btnExtact", "m_szFilename1")]
-        [InlineData("btnExtarct2", "m_szFilename2")]
-        public void Extract_LoadedSlot_ReportsQuality(string button, string slot)
+        [InlineData("btnExtact", "m_szFilename1", "whorl.bmp")]
+        [InlineData("btnExtarct2", "m_szFilename2", "WHORL.BMP")]
+        public void Extract_LoadedSlot_ReportsQuality(string button, string slot, string name)
         {
-            SetField(slot, Whorl());
+            SetField(slot, Whorl(name));
             Click(button);
             Match quality = Regex.Match(Message, @"Template extraction is succeeded\. Enroll Quality: (\d+)");
             Assert.True(quality.Success, Message);
