@@ -111,16 +111,16 @@ namespace Suprema
                 return false;
             }
 
-            int Error = 0;
+            int EnrollQuality = 0;
             // Template must hold at least MAX_TEMPLATE_SIZE bytes, the size every caller sets on
             // the extractor. TemplateSize goes in as 0 and its returned value is the template
             // length later passed to Verify.
-            ufeRetval = Extractor.Extract(pImageBuffer1, nImageWidth1, nImageHeight1, 500, Template, ref TemplateSize, ref Error);
+            ufeRetval = Extractor.Extract(pImageBuffer1, nImageWidth1, nImageHeight1, 500, Template, ref TemplateSize, ref EnrollQuality);
             if (UFE_STATUS.ERR_SUCCESS == ufeRetval)
             {
-                // On success, the value returned through Error is what callers show as the enroll
-                // quality. On any failure Quality stays 0.
-                Quality = Error;
+                // On success, the enroll quality is handed back through Quality. On any failure
+                // Quality stays 0.
+                Quality = EnrollQuality;
                 tbxMessage.AppendText("UFE_Extract: OK\r\n");
             }
             else
